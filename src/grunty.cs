@@ -56,7 +56,7 @@ public virtual void Awake (){
 		}
 		else if (gruntyNum < 4) {
 			for (int j = 0; j < grunties.Length; j++) {
-				if (this.currentChangeValue == changeValues[i]) {
+				if (this.currentChangeValue == changeValues[j]) {
 					ageChange (gruntyNum + 1);
 					break;
 				}

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +13,7 @@ static class Play
 {
 	public static void For(float seconds, float frame = 0.25f)
 	{
-		for (float t = 0; t < seconds; t += frame)
+		for (int i = (int)MathF.Round(seconds / frame); i > 0; i--)
 			Host.Frame(frame);
 	}
 
@@ -22,6 +24,18 @@ static class Play
 		Host.Mouse(0, true);
 		Host.Frame(0.25f);
 		Host.Mouse(0, false);
+	}
+
+	// What the scene logged while it ran.
+	public static string Logged(Action run)
+	{
+		TextWriter output = Console.Out, errors = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Console.SetError(log);
+		try { run(); }
+		finally { Console.SetOut(output); Console.SetError(errors); }
+		return log.ToString();
 	}
 
 	public static void Near(Vector3 expected, Vector3 actual)

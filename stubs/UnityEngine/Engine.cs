@@ -150,13 +150,15 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// Plays one clip at a time; a clip stops once its time passes its length.
+	/// Plays one clip at a time; a clip stops once its time passes its length. A clip played in a
+	/// frame is shown at its start in that frame and advances from the next.
 	/// </summary>
 	public class Animation : Behaviour {
 		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		public AnimationClip clip;
 		string playing;
 		float playTime;
+		bool fresh;
 
 		public void AddClip(AnimationClip clip, string newName) {
 			clips[newName] = clip;
@@ -171,6 +173,7 @@ namespace UnityEngine {
 				return false;
 			playing = animation;
 			playTime = 0;
+			fresh = true;
 			return true;
 		}
 
@@ -181,7 +184,9 @@ namespace UnityEngine {
 		public bool IsPlaying(string name) => name != null && playing == name;
 
 		internal void Advance(float deltaTime) {
-			if (playing != null && (playTime += deltaTime) > clips[playing].length)
+			if (fresh)
+				fresh = false;
+			else if (playing != null && (playTime += deltaTime) > clips[playing].length)
 				playing = null;
 		}
 	}
