@@ -295,12 +295,15 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void ShopTurnsDownATakenNameAndShortGoldAndClosesOnEsc()
+	public void ShopTurnsDownAnEmptyOrTakenNameAndShortGoldAndClosesOnEsc()
 	{
 		net.guilds.Add(new[] { "Knights" });
 		bag.gp = 6000;
 		shopGUI shop = Shop();
 		shop.recruitOn = true;
+		Play.Click(290, 210);
+		Assert.Equal("", shop.backText[1].text);
+		Assert.Equal(0, net.itemUpdates);
 		Host.Type("Knights");
 		Play.Click(200, 110);
 		Play.Click(290, 210);
