@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// The scripts that need only the engine, each in a scene as the player runs it.
