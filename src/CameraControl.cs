@@ -74,6 +74,8 @@ public class edgeHolder
 
 		
 
+		if(cam!=null)
+		{
 		// Depth of field, SSAO and bloom are never disabled here. When their set flag is off, they
 		// are only reset to the fixed values below. Glow and edge blur are switched off instead.
 		if (DofSettings.setDOF == t) {
@@ -163,6 +165,7 @@ public class edgeHolder
 		}
 		else
 			RuntimeServices.SetProperty(cam.GetComponent("EdgeBlurEffectNormals"), "enabled", false);
+		}
 		
 		
 		// The lightmap name gets a trailing slash before the call, so "Level1" is passed as
@@ -183,7 +186,7 @@ public class edgeHolder
 
 		// Runs every frame, so any other script that swaps the camera skybox is overridden on the
 		// next frame. The setter only runs when the material differs from sbox.
-		if (!RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(cam.GetComponent("Skybox"), "material"), sbox))
+		if (cam!=null && !RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(cam.GetComponent("Skybox"), "material"), sbox))
 		{
 			RuntimeServices.SetProperty(cam.GetComponent("Skybox"), "material", sbox);
 		}

@@ -87,6 +87,23 @@ public class GameJobsTests
 	}
 
 	[Fact]
+	public void CameraControlWithNoMainCameraStillSetsTheSceneAndLoadsTheLightmap()
+	{
+		CameraControl control = new GameObject("settings").AddComponent<CameraControl>();
+		control.fogLevel = 0.02f;
+		control.mypos = new Vector3(1, 2, 3);
+		control._isLoadingLightmap = true;
+		control._lightmapName = "Level1";
+
+		Host.Frame(0.25f);
+		Host.Frame(0.25f);
+
+		Assert.Equal(0.02f, RenderSettings.fogDensity);
+		Play.Near(new Vector3(1, 2, 3), player.transform.position);
+		Assert.Equal("LightmapFar-0", Assert.Single(LightmapSettings.lightmaps).lightmapFar.name);
+	}
+
+	[Fact]
 	public void FadeCloudFadesOutHoldsFadesInOrLogsThatItHasNoCloud()
 	{
 		GameObject g = new GameObject("cloud");
