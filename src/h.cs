@@ -7,11 +7,11 @@ public class h : MonoBehaviour
 {
     private float timer;
     public float amount = 1.5f;
-    private Color originalTag;
+    private Color originalColor;
     
     public virtual void  Start (){
 	    // The starting colour is kept so OnMouseExit can restore it.
-	    this.originalTag = (((Renderer)this.GetComponent(typeof (Renderer))).material.color);
+	    this.originalColor = ((Renderer)this.GetComponent(typeof (Renderer))).material.color;
     }
     
     public virtual void  OnMouseOver (){
@@ -41,9 +41,7 @@ public class h : MonoBehaviour
 	    if (!Application.isPlaying)
 		    return;
 	
-	    GameObject myEventSystem = this.gameObject;
- 
-	    Debug.Log("Clicked Object =", myEventSystem);
+	    Debug.Log("Clicked Object =", this.gameObject);
     }
     
     /// <summary>
@@ -59,7 +57,7 @@ public class h : MonoBehaviour
 	    // The next hover counts from zero again.
 	    this.timer = 0;
 	    yield return new WaitForSeconds(0.1f);
-	    ((Renderer)this.GetComponent(typeof (Renderer))).material.color = this.originalTag;
+	    ((Renderer)this.GetComponent(typeof (Renderer))).material.color = this.originalColor;
     }
     
 }
