@@ -54,9 +54,6 @@ public class edgeHolder
 		
 
 		
-		// Each set flag is compared against this true value.
-		bool t= true;
-
 		cam = Camera.main;
 		if(cam!=null)
 			RuntimeServices.SetProperty(cam.GetComponent("Skybox"), "material", sbox);
@@ -78,7 +75,7 @@ public class edgeHolder
 		{
 		// Depth of field, SSAO and bloom are never disabled here. When their set flag is off, they
 		// are only reset to the fixed values below. Glow and edge blur are switched off instead.
-		if (DofSettings.setDOF == t) {
+		if (DofSettings.setDOF) {
 		    RuntimeServices.SetProperty(cam.GetComponent("DepthOfField"), "focalZEnd", DofSettings.focalZEnd);
 		    RuntimeServices.SetProperty(cam.GetComponent("DepthOfField"), "focalFalloff", DofSettings.focalFalloff);
 		}
@@ -88,7 +85,7 @@ public class edgeHolder
 		    RuntimeServices.SetProperty(cam.GetComponent("DepthOfField"), "focalFalloff", 1);	
 		}
 			
-	    if (SsaoSettings.setSSAO == t) {
+	    if (SsaoSettings.setSSAO) {
 			RuntimeServices.SetProperty(cam.GetComponent("SSAOEffect"), "m_Radius", SsaoSettings.ssaoRadius);
 			RuntimeServices.SetProperty(cam.GetComponent("SSAOEffect"), "m_OcclusionIntensity", SsaoSettings.ssaoOcclusionIntensity);
 			RuntimeServices.SetProperty(cam.GetComponent("SSAOEffect"), "m_Blur", SsaoSettings.ssaoBlur);
@@ -109,7 +106,7 @@ public class edgeHolder
 				
 		
 		// Enabling is written before the values, and every value is rewritten on each Start.
-		if(GlowSettings.setGlow == t){
+		if(GlowSettings.setGlow){
 			RuntimeServices.SetProperty(cam.GetComponent("GlowEffect"), "enabled", true);
 			RuntimeServices.SetProperty(cam.GetComponent("GlowEffect"), "glowIntensity", GlowSettings.glowIntensity);
 			RuntimeServices.SetProperty(cam.GetComponent("GlowEffect"), "blurIterations", GlowSettings.glowBlurIterations);
@@ -121,7 +118,7 @@ public class edgeHolder
 			RuntimeServices.SetProperty(cam.GetComponent("GlowEffect"), "enabled", false);
 		
 		
-		if (BloomSettings.setBloom == t) {
+		if (BloomSettings.setBloom) {
 		    RuntimeServices.SetProperty(cam.GetComponent("BloomAndFlares"), "sepBlurSpread", BloomSettings.bloomSepblurSpread);
 		    RuntimeServices.SetProperty(cam.GetComponent("BloomAndFlares"), "useSrcAlphaAsMask", BloomSettings.useSrcAlphaAsMask);
 			
@@ -154,7 +151,7 @@ public class edgeHolder
 		
 		
 		// Only this branch turns the component on. The values are applied only when it is enabled.
-		if (EdgeSettings.setEdgeBlurEffectNormals == t) {
+		if (EdgeSettings.setEdgeBlurEffectNormals) {
 		    RuntimeServices.SetProperty(cam.GetComponent("EdgeBlurEffectNormals"), "enabled", true);
 		    RuntimeServices.SetProperty(cam.GetComponent("EdgeBlurEffectNormals"), "sensitivityDepth", EdgeSettings.edgeSensDepth);
 		    RuntimeServices.SetProperty(cam.GetComponent("EdgeBlurEffectNormals"), "sensitivityNormals", EdgeSettings.edgeSensNormals);
@@ -171,7 +168,7 @@ public class edgeHolder
 		// The lightmap name gets a trailing slash before the call, so "Level1" is passed as
 		// "Level1/". The method is invoked by name on the component found by name on the object
 		// tagged GUIController.
-		if ( _isLoadingLightmap ==t )
+		if ( _isLoadingLightmap )
 		 
 		UnityRuntimeServices.Invoke(GameObject.FindWithTag("GUIController")
 				.GetComponent("WarpingManager"),
