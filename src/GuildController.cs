@@ -15,9 +15,9 @@ public class GuildController : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "windowName", "Guild Creation");
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "textFieldTest", string.Empty);
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "labelText", "Enter the name of your guild.");
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "windowName", "Guild Creation");
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "textFieldTest", string.Empty);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "labelText", "Enter the name of your guild.");
 		// Looked up only once, so an object tagged GUIController must already exist when this
 		// awakes.
 		GOD = GameObject.FindWithTag("GUIController");
@@ -27,7 +27,7 @@ public class GuildController : MonoBehaviour
 	{
 		// Keeps searching every frame until a Player-tagged object exists, then keeps that
 		// reference.
-		if( (player as object) == ((object) null) && (GameObject.FindWithTag("Player") as object) != ((object) null) )
+		if( (object)player == null && GameObject.FindWithTag("Player") != null )
 		{
 			player = GameObject.FindWithTag("Player");
 		}
@@ -101,13 +101,13 @@ public class GuildController : MonoBehaviour
 
 	public virtual void everythingOff()
 	{
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "on_off", false);
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "label", false);
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "textbox", false);
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "guildExt", false);
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "on", false);
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "no", false);
-		RuntimeServices.SetProperty( (GetComponent("popupWindow") as object), "yes", false);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "on_off", false);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "label", false);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "textbox", false);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "guildExt", false);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "on", false);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "no", false);
+		RuntimeServices.SetProperty( GetComponent("popupWindow"), "yes", false);
 	}
 
 	public virtual void giveHome()
