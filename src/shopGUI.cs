@@ -185,20 +185,20 @@ public class shopGUI : MonoBehaviour
    }
 
    /// <summary>
-   /// Buys one of items[check] for localPriceHold[check] gold. Inventory slots are scanned in
+   /// Buys one of items[slot] for localPriceHold[slot] gold. Inventory slots are scanned in
    /// order, and the first one that holds the item with a stack under 1000, or is empty ("empty" or
    /// ""), takes it. An empty slot earlier than an existing stack therefore wins. If no slot
    /// qualifies or gold is short, nothing changes.
    /// </summary>
-   public void check(int check)
+   public void check(int slot)
    {
          for(var x = 0; x < player.GetComponent<inventorySystem>().invItem.Length; x++)
          {
             // Stacks grow only while below 1000, so 1000 is the largest stack.
-            if(player.GetComponent<inventorySystem>().invItem[x] == items[check] && player.GetComponent<inventorySystem>().numberItem[x] < 1000 && player.GetComponent<inventorySystem>().gp >= localPriceHold[check] )
+            if(player.GetComponent<inventorySystem>().invItem[x] == items[slot] && player.GetComponent<inventorySystem>().numberItem[x] < 1000 && player.GetComponent<inventorySystem>().gp >= localPriceHold[slot] )
             {
                player.GetComponent<inventorySystem>().numberItem[x] += 1;
-               player.GetComponent<inventorySystem>().gp -= localPriceHold[check];
+               player.GetComponent<inventorySystem>().gp -= localPriceHold[slot];
                // Shows the new count, e.g. "x12".
                invGUI.GetComponent<InventoryGUI>().value[x].text  = "x" + (player.GetComponent<inventorySystem>().numberItem[x]);
          
@@ -206,12 +206,12 @@ public class shopGUI : MonoBehaviour
 			      break;
             }
             else
-            if(player.GetComponent<inventorySystem>().invItem[x] == "empty" && player.GetComponent<inventorySystem>().gp >= localPriceHold[check]
-               || player.GetComponent<inventorySystem>().invItem[x] == "" && player.GetComponent<inventorySystem>().gp >= localPriceHold[check])
+            if(player.GetComponent<inventorySystem>().invItem[x] == "empty" && player.GetComponent<inventorySystem>().gp >= localPriceHold[slot]
+               || player.GetComponent<inventorySystem>().invItem[x] == "" && player.GetComponent<inventorySystem>().gp >= localPriceHold[slot])
             {
-               player.GetComponent<inventorySystem>().invItem[x] = items[check];
-               player.GetComponent<inventorySystem>().gp -= localPriceHold[check];
-               invGUI.GetComponent<InventoryGUI>().items[x] = items[check];
+               player.GetComponent<inventorySystem>().invItem[x] = items[slot];
+               player.GetComponent<inventorySystem>().gp -= localPriceHold[slot];
+               invGUI.GetComponent<InventoryGUI>().items[x] = items[slot];
                GOD.GetComponent<netControl>().updateItems();
 			    break;
             }
